@@ -27,8 +27,8 @@ public class AdManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only a finished video grants the reward. A skip or a failure shows the rewarded object, and
-	/// one second later scene index 3 loads instead.
+	/// Only a finished video grants the reward. A skip or a failure shows the rewarded object,
+	/// resumes time so the delay can run, and one second later scene index 3 loads instead.
 	/// </summary>
 	void AdCallbackhandler(ShowResult result)
 	{
@@ -41,10 +41,12 @@ public class AdManager : MonoBehaviour
 			break;
 		case ShowResult.Skipped:
                 rewarded.SetActive(true);
+                Time.timeScale = 1;
                 Invoke("RemoveRewardedVid", 1f);
                 break;
 		case ShowResult.Failed:
                 rewarded.SetActive(true);
+                Time.timeScale = 1;
                 Invoke("RemoveRewardedVid", 1f);
                 break;
 		}

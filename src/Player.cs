@@ -78,7 +78,7 @@ public class Player : MonoBehaviour
         if (other.gameObject.tag == "CheckPoint") {
             // Leaving the checkpoint resets the parking progress to zero.
             stayCount = 0;
-            GameObject.Find("Fill").GetComponent<Image>().fillAmount = stayCount;
+            GameObject.Find("ParkFill").GetComponent<Image>().fillAmount = stayCount;
         }
          else if (other.gameObject.tag == "TruckPoint"){
             sandFallBtn.SetActive(false);

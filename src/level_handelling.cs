@@ -262,8 +262,8 @@ public class level_handelling : MonoBehaviour
         }
             
             
-        // Once time drops below zero, timeUp runs every frame until rewardedTime adds time back or
-        // the scene changes.
+        // Once time drops below zero, timeUp runs once, while its panel is not up; rewardedTime adds
+        // time back and hides it, so a later time-up pauses again.
         if (time >= 0)
         {
              time -= Time.deltaTime;
@@ -287,7 +287,7 @@ public class level_handelling : MonoBehaviour
             }
            
         }
-        else
+        else if (!TimeUp.activeSelf)
         {
             timeUp();
         }
