@@ -21,7 +21,9 @@ public class MenuTests : GameTest
         Assert.True(Active("Loading"));
         Assert.False(Active("MainMenu") || Active("LevelSelection"));
         Assert.Contains("AdMob shows interstitial", Run("wait 1"));
-        Run("wait 2");
+        Run("wait 1.96");
+        Assert.False(Active("MainMenu"));
+        Run("wait 0.04");
         Assert.True(Active("MainMenu"));
         Assert.False(Active("Loading"));
         Assert.Equal(1, Pref("Sound"));
