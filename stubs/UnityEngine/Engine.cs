@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>Real time of one frame, in seconds.</summary>
-        public const double FrameTime = 0.02;
+        const double FrameTime = 0.02;
         const double Epsilon = 1e-6;
 
         /// <summary>Where print, the ad stand-ins and the scene loads write their lines.</summary>
