@@ -25,10 +25,16 @@ public abstract class GameTest
     }
 
     /// <summary>Runs host commands separated by ';' and returns what they printed.</summary>
-    protected string Run(string commands)
+    protected string Run(string commands) => Printed(() =>
+    {
+        foreach (var c in commands.Split(';')) Host.Execute(c.Trim());
+    });
+
+    /// <summary>What an action printed.</summary>
+    string Printed(Action action)
     {
         int start = output.GetStringBuilder().Length;
-        foreach (var c in commands.Split(';')) Host.Execute(c.Trim());
+        action();
         return output.ToString().Substring(start);
     }
 
@@ -45,16 +51,17 @@ public abstract class GameTest
     protected string Load(int scene, string saved = "")
     {
         Prefs(saved);
-        int start = output.GetStringBuilder().Length;
-        Engine.Load(scene);
-        Engine.Frame();
-        return output.ToString().Substring(start);
+        return Printed(() =>
+        {
+            Engine.Load(scene);
+            Engine.Frame();
+        });
     }
 
     /// <summary>Loads the play scene on a level with sound on, and presses OK on the instruction.</summary>
-    protected void Play(int level, string saved = "")
+    protected void Play(int level)
     {
-        Load(2, "Sound=1 SelectLevel=" + level + " " + saved);
+        Load(2, "Sound=1 SelectLevel=" + level);
         Run("click InstructionPanel okbtn");
     }
 
