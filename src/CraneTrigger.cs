@@ -121,7 +121,7 @@ public class CraneTrigger : MonoBehaviour {
     /// <summary>
     /// Pick is checked first. Walls go in array order, and the same wallCounter index names a
     /// wall's pick, held and placed copies. The pick trigger stays off while carrying, so only one
-    /// wall is held at a time.
+    /// wall is held at a time; turned off, it sends no exit, so the pick clears its own flag.
     /// </summary>
     public void DropWall() 
     {
@@ -129,6 +129,7 @@ public class CraneTrigger : MonoBehaviour {
         if (wallpick == true)
         {
             hascraneWall = true;
+            wallpick = false;
             if(levelNo == 5)
             {
                 lev5pickWall[wallCounter].SetActive(false);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Glides the camera toward EndPointRef for 4 seconds, then snaps it back to where it started.
+/// Glides the camera toward EndPointRef for 4 seconds, then snaps it back to where it started and
+/// stays there.
 /// </summary>
 public class PlayerCameraAnim : MonoBehaviour {
 	public Transform EndPointRef;
@@ -25,5 +26,6 @@ public class PlayerCameraAnim : MonoBehaviour {
     void resetCam()
     {
         transform.position = initialPos;
+        enabled = false;
     }
 }

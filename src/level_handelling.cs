@@ -262,8 +262,8 @@ public class level_handelling : MonoBehaviour
         }
             
             
-        // Once time drops below zero, timeUp runs once, while its panel is not up; rewardedTime adds
-        // time back and hides it, so a later time-up pauses again.
+        // Once time drops below zero, timeUp runs once, while its panel is not up and the level is
+        // not complete; rewardedTime adds time back and hides it, so a later time-up pauses again.
         if (time >= 0)
         {
              time -= Time.deltaTime;
@@ -287,7 +287,7 @@ public class level_handelling : MonoBehaviour
             }
            
         }
-        else if (!TimeUp.activeSelf)
+        else if (!TimeUp.activeSelf && !IsComplete)
         {
             timeUp();
         }

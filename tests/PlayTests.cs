@@ -185,10 +185,11 @@ public class PlayTests : GameTest
             string drop = level == 5 ? "DropZone5" : "DropPoint7_" + i;
             Run("enter CraneHook " + pick);
             Assert.True(Active("DropWallBtn"));
-            Run("click CraneHook DropWall; exit CraneHook " + pick);
+            // Each zone turns off under the hook, so no exit comes.
+            Run("click CraneHook DropWall");
             Assert.True(Active("Wall" + level + "Held" + i) && Active(drop));
             Assert.False(Active("Wall" + level + "Pick" + i) || Active(pick));
-            Run("enter CraneHook " + drop + "; click CraneHook DropWall; exit CraneHook " + drop);
+            Run("enter CraneHook " + drop + "; click CraneHook DropWall");
             Assert.True(Active("Wall" + level + "Drop" + i) && Active(pick));
             Assert.False(Active("Wall" + level + "Held" + i));
             Assert.Equal(i.ToString(), Get<Text>("Obj_Hit").text);
@@ -254,6 +255,15 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void LevelEnd_CompletedInTheLastSecondsStillReachesTheResults()
+    {
+        Play(1);
+        Run("wait 209; click LevelHandeller levelComplete; wait 1.9");
+        Assert.False(Active("TimeUp"));
+        Assert.Contains("scene 3", Run("wait 0.2"));
+    }
+
+    [Fact]
     public void TrafficCar_DrivesFasterUpToItsCapWithWheelsTurning()
     {
         Load(2);
@@ -290,6 +300,8 @@ public class PlayTests : GameTest
         Assert.Equal(1, O("EndCamera").transform.position.magnitude, 3);
         Assert.True(O("EndCamera").transform.position.z > 0);
         Run("wait 3.82");
+        Assert.Equal(new Vector3(0, 0, 0), O("EndCamera").transform.position);
+        Run("wait 1");
         Assert.Equal(new Vector3(0, 0, 0), O("EndCamera").transform.position);
     }
 
