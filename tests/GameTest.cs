@@ -2,7 +2,6 @@
 // scene code and drives it with the host's commands.
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -65,8 +64,9 @@ public abstract class GameTest
         Run("click InstructionPanel okbtn");
     }
 
-    protected static GameObject O(string name) => Engine.Objects.First(o => o.name == name);
+    protected static GameObject O(string name) => Host.Find(name);
     protected static bool Active(string name) => O(name).activeSelf;
     protected static string Show(string name) => Host.Show(O(name));
     protected static T Get<T>(string name) => O(name).GetComponent<T>();
+    protected static bool Canvas(string name) => Get<Canvas>(name).enabled;
 }

@@ -8,8 +8,6 @@ public class PlayTests : GameTest
 {
     static readonly string[] Vehicles = { "RoadRoller", "Excavator", "Truck", "Crane", "HospitalRoom", "Ambulance" };
 
-    static bool Canvas(string name) => Get<Canvas>(name).enabled;
-
     [Theory]
     [InlineData(1, "RoadRoller", 12, "03 : 29")]
     [InlineData(2, "RoadRoller", 12, "03 : 29")]

@@ -90,7 +90,7 @@ public class RuleTests : GameTest
         Play(level);
         Run("click LevelHandeller rewardedTime; wait 0.02");
         Assert.Equal(time, Get<Text>("RCCTime").text);
-        foreach (var c in new[] { "RCCCanvas", "SliderCanvas", "TouchCanvas" }) Assert.Equal(c == canvas, Get<Canvas>(c).enabled);
+        foreach (var c in new[] { "RCCCanvas", "SliderCanvas", "TouchCanvas" }) Assert.Equal(c == canvas, Canvas(c));
     }
 
     [Theory]
@@ -116,10 +116,10 @@ public class RuleTests : GameTest
     {
         Play(level);
         Assert.DoesNotContain(" shows ", Run("click LevelHandeller OnPause"));
-        Assert.True(Get<Canvas>("RCCCanvas").enabled);
-        Assert.False(Get<Canvas>(canvas).enabled);
+        Assert.True(Canvas("RCCCanvas"));
+        Assert.False(Canvas(canvas));
         Run("click LevelHandeller OnResume");
-        Assert.True(Get<Canvas>(canvas).enabled);
-        Assert.False(Get<Canvas>("RCCCanvas").enabled);
+        Assert.True(Canvas(canvas));
+        Assert.False(Canvas("RCCCanvas"));
     }
 }
